@@ -1,0 +1,36 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using system = System.Globalization;
+using System.Windows.Data;
+
+namespace Solredex.CC.SearchContact
+{
+    public class SexControl : IValueConverter
+    {
+        #region IValueConverter 成员
+
+        public object Convert(object value, Type targetType, object parameter, system.CultureInfo culture)
+        {
+            string result = string.Empty;
+            bool isTrue = (bool)value;
+            if (isTrue)
+            {
+                return "女";
+            }
+            else
+            {
+                return "男";
+            }
+
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, system.CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+
+        #endregion
+    }
+}
