@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using system = System.Globalization;
+using AccountInfoModel = Solredex.CC.MainModel.AccountInfoModel;
 
 namespace Solredex.CC.SearchContact
 {
@@ -29,7 +30,7 @@ namespace Solredex.CC.SearchContact
         {
             AccountService service = new AccountService();
             var model = this.DataContext as AccountInfoModel;
-            AccountInfoModel accountInfo = service.GetAccountInfoByID(AppStaticData.CurrentUserInfo.AccountID.Value, AppStaticData.CurrentUserInfo.Token, model.AccountID.Value);
+            var accountInfo = service.GetAccountInfoByID(AppStaticData.CurrentUserInfo.AccountID.Value, AppStaticData.CurrentUserInfo.Token, model.AccountID.Value);
             if (accountInfo != null)
             {
                 model.ActiveState = accountInfo.ActiveState;

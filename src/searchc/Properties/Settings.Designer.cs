@@ -12,5 +12,21 @@ namespace Solredex.CC.SearchContact.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/AccountService/")]
+        public string AccountServiceUrl {
+            get {
+                return ((string)(this["AccountServiceUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/")]
+        public string commonfile {
+            get {
+                return ((string)(this["commonfile"]));
+            }
+        }
     }
 }
