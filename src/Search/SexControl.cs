@@ -14,6 +14,10 @@ namespace Solredex.CC.SearchContact
         public object Convert(object value, Type targetType, object parameter, system.CultureInfo culture)
         {
             string result = string.Empty;
+            if (value == null)
+            {
+                return result;
+            }
             bool isTrue = (bool)value;
             if (isTrue)
             {
