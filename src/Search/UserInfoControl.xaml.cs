@@ -62,7 +62,7 @@ namespace Solredex.CC.SearchContact
                 model.LogoImage = AppStaticData.DefaultLogoImage;
                 if (accountInfo.Creator == AppStaticData.CurrentUserInfo.AccountID)
                 {
-                    model.Creator = accountInfo.Creator == null ? (long?)null : (long)accountInfo.Creator;
+                    model.Creator = accountInfo.Creator;
                 }
                 if (accountInfo.AvatorPath != "" && accountInfo.AvatorPath != null)
                 {
