@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using system = System.Globalization;
+using System.Globalization;
 using System.Windows.Data;
 
 namespace Solredex.CC.SearchContact
@@ -11,7 +11,7 @@ namespace Solredex.CC.SearchContact
     {
         #region IValueConverter 成员
 
-        public object Convert(object value, Type targetType, object parameter, system.CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             string result = string.Empty;
             if (value == null)
@@ -30,7 +30,7 @@ namespace Solredex.CC.SearchContact
 
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, system.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
         }

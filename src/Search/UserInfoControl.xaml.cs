@@ -11,7 +11,7 @@ using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using system = System.Globalization;
+using System.Globalization;
 using AccountInfoModel = Solredex.CC.MainModel.AccountInfoModel;
 
 namespace Solredex.CC.SearchContact
